@@ -141,6 +141,10 @@ public class IngameShopLoader : MonoBehaviour
 
     public void activateHeroShop(int _hero)
     {
+        archerShop.SetActive(_hero == WarcherGame.ARCHER);
+        wizardShop.SetActive(_hero == WarcherGame.WIZARD);
+        knightShop.SetActive(_hero == WarcherGame.KNIGHT);
+        slayerShop.SetActive(_hero == WarcherGame.SLAYER);
     }
 
     void Update()

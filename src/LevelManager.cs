@@ -153,6 +153,7 @@ public class LevelManager : MonoBehaviour {
 	}
 
 	public void ShowResultScreen(){
+		resultScr.enabled=true;
 	}
 
 	public void showDropChest(){

@@ -32,8 +32,9 @@ public class SoulStrikeGems : MonoBehaviour
 		int chance = Random.Range(1, 101);
 		if (chance <= dropPercent)
 		{
-			// Returns null when every pooled gem is active; SetActive is then called on it.
+			// Returns null when every pooled gem is active; the drop is then skipped.
 			GameObject gO = getPooledGem();
+			if (gO == null) return;
 			gO.SetActive(true);
 			gO.transform.position = _pos;
 			isGemActive = true;

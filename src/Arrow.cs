@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Arrow : MonoBehaviour {
+
+	public void afterHit() {
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BossesManager : MonoBehaviour {
+
+	public static BossesManager Instance;
+	public float ssDamage;
+
+	void Awake() {
+		Instance = this;
+	}
+}

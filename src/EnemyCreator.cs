@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EnemyCreator : MonoBehaviour {
+
+	public static EnemyCreator enCrt;
+	public bool bossOnScene;
+
+	void Awake() {
+		enCrt = this;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A magic door of the intro; its "MagicDoorClose" animation event calls doorClosed.
+/// </summary>
+public class MagicDoor : MonoBehaviour {
+
+	void doorClosed() {
+		IntroManager.Instance.hideHeroes();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Power : MonoBehaviour {
+
+	public void deleteAfterAnim() {
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// The kind of a local notification.
+/// </summary>
+public enum SDNotification {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Spell : MonoBehaviour {
+
+	public void afterHit() {
+		gameObject.SetActive(false);
+	}
+}
