@@ -14,6 +14,23 @@ public class GameScene {
 	public SoulStrikeButton button;
 	public Slider bar;
 	public GameObject arrow;
+	public SoulCatcher catcher;
+
+	static readonly string[] HERO_NAMES = { "Archer", "Wizard", "Knight", "Slayer" };
+
+	/// <summary>
+	/// As earlier play leaves it: the hero's strike one level below _level, and the unlocks up to
+	/// _level saved, so that the next full bar reaches _level. Returns the hero's level field.
+	/// </summary>
+	public static System.Reflection.FieldInfo prepareStrike(int _hero, int _level) {
+		string name = HERO_NAMES[_hero - 1];
+		for (int unlock = 2; unlock <= _level; unlock++) {
+			PlayerPrefs.SetInt(name + "SS" + unlock, 1);
+		}
+		System.Reflection.FieldInfo ssLevel = typeof(WarcherGame).GetField(name.ToUpper() + "_SS_LEVEL");
+		ssLevel.SetValue(null, _level - 1);
+		return ssLevel;
+	}
 
 	public static GameScene Build(int _hero, int _mode) {
 		Engine.Reset();
@@ -204,7 +221,7 @@ public class GameScene {
 			figure.SetActive(false);
 		}
 
-		SoulCatcher catcher = SceneParts.add<SoulCatcher>("SoulCatcher", -6, 0);
+		SoulCatcher catcher = _scene.catcher = SceneParts.add<SoulCatcher>("SoulCatcher", -6, 0);
 		SceneParts.fill(catcher, name => {
 			GameObject orb = SceneParts.obj(name, -6, 0.5f);
 			orb.AddComponent<SoulCatcherOrb>();

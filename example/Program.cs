@@ -42,14 +42,7 @@ public static class Program {
 
 	static void playGame(int _hero, int _level) {
 		GameScene scene = GameScene.Build(_hero, WarcherGame.STORY_MODE);
-		// Earlier play left the strike one level below, with the unlocks up to the level saved.
-		string name = char.ToUpper(HEROES[_hero - 1][0]) + HEROES[_hero - 1].Substring(1);
-		for (int unlock = 2; unlock <= _level; unlock++) {
-			PlayerPrefs.SetInt(name + "SS" + unlock, 1);
-		}
-		System.Reflection.FieldInfo ssLevel = typeof(WarcherGame).GetField(HEROES[_hero - 1].ToUpper() + "_SS_LEVEL");
-		ssLevel.SetValue(null, _level - 1);
-
+		System.Reflection.FieldInfo ssLevel = GameScene.prepareStrike(_hero, _level);
 		string lastLevel = null;
 		float lastBar = 0;
 		bool charge = false, striking = false;

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		public static implicit operator bool(Object _obj)
@@ -200,6 +200,12 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
+
+		public override string name
+		{
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
 
 		public Transform transform
 		{
