@@ -211,10 +211,8 @@ public class GameScene {
 		slayerSS.prefabL2 = cross("Cross2");
 		slayerSS.prefabL3 = cross("Cross3");
 		if (_hero == WarcherGame.SLAYER) {
-			GameObject hero = _scene.hero.gameObject;
-			hero.AddComponent<Slayer>();
-			hero.GetComponent<Hero>().ssTempHero = SceneParts.obj("SlayerFigure");
-			GameObject figure = _scene.hero.ssTempHero;
+			_scene.hero.gameObject.AddComponent<Slayer>();
+			GameObject figure = _scene.hero.ssTempHero = SceneParts.obj("SlayerFigure");
 			figure.AddComponent<SpriteRenderer>();
 			figure.AddComponent<Animator>();
 			slayerSS.slayer = figure.AddComponent<Slayer>();
