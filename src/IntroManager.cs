@@ -513,10 +513,9 @@ public class IntroManager : MonoBehaviour {
 
 
 
+	// Cleared by the first load, so later Escape presses or the exit move start no other load.
+	bool lselectLevel = true;
 	public void loadMainMenu(){
-		// Always true when checked, so every call starts a load; repeated Escape presses can start
-		// more than one load.
-		bool lselectLevel = true;
 		loadingTx.text = languageManager.GetTextValue ("GUI.Loading");
 		if (lselectLevel) {
 			WarcherGame.showAnimIntro = true;

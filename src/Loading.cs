@@ -14,13 +14,10 @@ public class Loading : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		// Assigned but not read in this class.
 		loadingCanvas = GetComponent<Canvas>();
 	}
 
 	public void showLoading () {
-		// Moves the camera one unit along each local axis relative to where it already is, so each
-		// call shifts it further.
-		Camera.main.transform.Translate (1f, 1f, 1f);
+		loadingCanvas.enabled = true;
 	}
 }

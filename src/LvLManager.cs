@@ -101,6 +101,7 @@ public class LvLManager : MonoBehaviour {
 			if (WarcherGame.currentMode == WarcherGame.STORY_MODE && currentLvL >= 10 && currentLvL % 10 == 0) {
 				LevelManager.Instance.setBossTime (true);
 				checkBossCall = true;
+				shopChecked = false;
 			}
 		}
 

@@ -194,6 +194,10 @@ public class LevelTests {
 		coronya.Play("Idle");
 		Engine.Run(0.1f);
 		Assert.Equal("Idle", coronya.stateName);
+		LvLManager.currentLvL = 19;
+		LvLManager.Instance.increaseXp(100);
+		Engine.Run(1.1f);
+		Assert.Equal("BossWarning", coronya.stateName);
 	}
 
 	[Fact]

@@ -91,7 +91,8 @@ public class PartsTests {
 		GameObject arrow = SceneParts.obj("ArrowFocus", 3, 3);
 		arrow.AddComponent<Rigidbody2D>();
 		arrow.AddComponent<ArrowFocus>();
-		SceneParts.add<Loading>("Loading");
+		Canvas loading = SceneParts.add<Loading>("Loading").gameObject.AddComponent<Canvas>();
+		loading.enabled = false;
 		Engine.Run(0.2f);
 		Assert.Equal(-1, levitate.GetComponent<Rigidbody2D>().velocity.y);
 		Engine.Run(0.5f);
@@ -105,7 +106,8 @@ public class PartsTests {
 		Assert.Equal(0, arrow.GetComponent<Rigidbody2D>().gravityScale);
 		Vector3 camera = Camera.main.transform.position;
 		Loading.Instance.showLoading();
-		Assert.Equal(camera + new Vector3(1, 1, 1), Camera.main.transform.position);
+		Assert.True(loading.enabled);
+		Assert.Equal(camera, Camera.main.transform.position);
 	}
 
 	[Fact]
