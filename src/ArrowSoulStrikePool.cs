@@ -57,7 +57,7 @@ public class ArrowSoulStrikePool : MonoBehaviour {
 	{
 		for(int i =0; i<totalProjectiles; i++)
 		{
-			GameObject go = (GameObject)Instantiate(projectileObj);
+			GameObject go = Instantiate(projectileObj);
 			if(go != null)
 			{
 				go.SetActive(false);

@@ -32,7 +32,7 @@ public class KnightSSPool : MonoBehaviour {
 	{
 		for(int i =0; i<totalEffects; i++)
 		{
-			GameObject go = (GameObject)Instantiate(attackEffect);
+			GameObject go = Instantiate(attackEffect);
 			if(go != null)
 			{
 				go.SetActive(false);

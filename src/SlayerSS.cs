@@ -82,7 +82,7 @@ public class SlayerSS : MonoBehaviour
             Vector2 newPos = GetCirclePos(i, enemyPos, 0.8f, amount);
 
 
-            GameObject go = Instantiate(prefab) as GameObject;
+            GameObject go = Instantiate(prefab);
             go.transform.position = newPos;
 
             // Each cross gets the vector from itself to the centre, so all point inward.

@@ -27,7 +27,7 @@ public class SoulDropPool : MonoBehaviour {
 	{
 		for(int i =0; i<totalIndDrops; i++)
 		{
-			GameObject go = (GameObject)Instantiate(soulObj);
+			GameObject go = Instantiate(soulObj);
 			go.SetActive(false);
 			soulList.Add(go);
 		}

@@ -202,37 +202,37 @@ public class SoulStrike : MonoBehaviour {
 	/// </summary>
 	public void checkHeroSoulStrike() {
 		if(WarcherGame.characterSelected == WarcherGame.ARCHER) {
-			currentSSPref=(Transform)Instantiate(arrowRain);
+			currentSSPref=Instantiate(arrowRain);
 			isActive=true;
 			SoundEffects.Instance.PlayArrowRain();
 		}
 		else if(WarcherGame.characterSelected == WarcherGame.WIZARD) {
 			if(Wizard.wiz.currentSummonId == 1) {
-				currentSSPref=(Transform)Instantiate(summonJaghon);
+				currentSSPref=Instantiate(summonJaghon);
 				isActive=true;
 			}
 			if(Wizard.wiz.currentSummonId == 2) {
-				currentSSPref=(Transform)Instantiate(summonGharia);
+				currentSSPref=Instantiate(summonGharia);
 				isActive=true;
 			}
 			if(Wizard.wiz.currentSummonId == 3) {
-				currentSSPref=(Transform)Instantiate(summonDeath);
+				currentSSPref=Instantiate(summonDeath);
 				isActive=true;
 			}
 		}
 		else if(WarcherGame.characterSelected == WarcherGame.KNIGHT) {
 			if(WarcherGame.KNIGHT_SS_LEVEL == 1) {
-				currentSSPref=(Transform)Instantiate(scimitarSummon);
+				currentSSPref=Instantiate(scimitarSummon);
 				isActive=true;
 				SoundEffects.Instance.playKinaSSSound();
 			}
 			else if(WarcherGame.KNIGHT_SS_LEVEL == 2) {
-				currentSSPref=(Transform)Instantiate(axeSummon);
+				currentSSPref=Instantiate(axeSummon);
 				isActive=true;
 				SoundEffects.Instance.playKinaSSSound();
 			}
 			else if(WarcherGame.KNIGHT_SS_LEVEL == 3) {
-				currentSSPref=(Transform)Instantiate(katanaSummon);
+				currentSSPref=Instantiate(katanaSummon);
 				isActive=true;
 				SoundEffects.Instance.playKinaSSSound();
 			}

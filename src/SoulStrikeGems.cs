@@ -45,7 +45,7 @@ public class SoulStrikeGems : MonoBehaviour
 	{
 		for (int i = 0; i < totalGems; i++)
 		{
-			GameObject gO = Instantiate(ssGem) as GameObject;
+			GameObject gO = Instantiate(ssGem);
 			gO.SetActive(false);
 			gemList.Add(gO);
 		}
