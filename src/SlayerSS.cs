@@ -50,15 +50,15 @@ public class SlayerSS : MonoBehaviour
 
         switch (_level)
         {
-            case 1:
+            case LEVEL_1:
                 amount = amountLevel1;
                 prefab = prefabL1;
                 break;
-            case 2:
+            case LEVEL_2:
                 amount = amountLevel2;
                 prefab = prefabL2;
                 break;
-            case 3:
+            case LEVEL_3:
                 amount = amountLevel3;
                 prefab = prefabL3;
                 break;
@@ -70,9 +70,7 @@ public class SlayerSS : MonoBehaviour
         }
 
 
-        Vector3 center = transform.position;
-
-        // The ring centre is fixed in world space; the center variable above is not used for it.
+        // The ring centre is fixed in world space.
         Vector2 enemyPos = new Vector2(0f, 2.8f);
 
         for (int i = 0; i < amount; i++)

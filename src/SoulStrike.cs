@@ -263,17 +263,17 @@ public class SoulStrike : MonoBehaviour {
 
 	public void CheckSlayerSS() {
 		if(WarcherGame.SLAYER_SS_LEVEL == 1) {
-			SlayerSS.Ins.ActivateSS(1);
+			SlayerSS.Ins.ActivateSS(SlayerSS.LEVEL_1);
 			isActive=true;
 			SoundEffects.Instance.playKinaSSSound();
 		}
 		else if(WarcherGame.SLAYER_SS_LEVEL == 2) {
-			SlayerSS.Ins.ActivateSS(2);
+			SlayerSS.Ins.ActivateSS(SlayerSS.LEVEL_2);
 			isActive=true;
 			SoundEffects.Instance.playKinaSSSound();
 		}
 		else if(WarcherGame.SLAYER_SS_LEVEL == 3) {
-			SlayerSS.Ins.ActivateSS(3);
+			SlayerSS.Ins.ActivateSS(SlayerSS.LEVEL_3);
 			isActive=true;
 			SoundEffects.Instance.playKinaSSSound();
 		}

@@ -102,7 +102,7 @@ public class SoulStrikeBar : MonoBehaviour
 			// show the new level.
 			checkSSLevel();
 			SoulStrike.haveSoulStrike=true;
-			PopupMessage.popupMsg.showPopup(8);
+			PopupMessage.popupMsg.showPopup(PopupMessage.SOUL_STRIKE_POPUP);
 		}
 	}
 
